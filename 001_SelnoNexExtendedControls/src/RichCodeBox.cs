@@ -28,7 +28,7 @@ namespace SelnoNex.ExtendedControls
                 "            short void do is sizeof while double lock stackalloc else long static enum namespace \r\n" +
                 "            string get set value byte this int decimal";
 
-            _keywordList = source.Split(' ');
+            _keywordList = source.Split(new[] { ' ', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         public void ResetColors()
@@ -40,7 +40,7 @@ namespace SelnoNex.ExtendedControls
 
         private void HighlightMultiLineComments()
         {
-            Regex reBlockComment = new Regex(@"/\*.+\*/");
+            Regex reBlockComment = new Regex(@"/\*.+?\*/", RegexOptions.Singleline);
             MatchCollection matches = reBlockComment.Matches(Text);
             foreach (Match m in matches)
             {
