@@ -19,10 +19,10 @@ namespace SelnoNex.Tests
             return box;
         }
 
-        private static Color ColorOf(RichCodeBox box, string part)
+        private static int ArgbOf(RichCodeBox box, string part)
         {
             box.Select(Code.IndexOf(part), part.Length);
-            return Color.FromArgb(box.SelectionColor.ToArgb());
+            return box.SelectionColor.ToArgb();
         }
 
         [Fact]
@@ -32,14 +32,14 @@ namespace SelnoNex.Tests
             {
                 Assert.Equal(12, box.SelectionStart);
                 Assert.Equal(3, box.SelectionLength);
-                Assert.Equal(Color.Green.ToArgb(), ColorOf(box, "/* a\nb */").ToArgb());
-                Assert.Equal(Color.Blue.ToArgb(), ColorOf(box, "int").ToArgb());
-                Assert.Equal(Color.Black.ToArgb(), ColorOf(box, "x = 1;").ToArgb());
-                Assert.Equal(Color.Green.ToArgb(), ColorOf(box, "// note").ToArgb());
-                Assert.Equal(Color.Blue.ToArgb(), ColorOf(box, "return").ToArgb());
-                Assert.Equal(Color.Red.ToArgb(), ColorOf(box, "\"s\"").ToArgb());
-                Assert.Equal(Color.Green.ToArgb(), ColorOf(box, "/* d */").ToArgb());
-                Assert.Equal(Color.Gray.ToArgb(), ColorOf(box, "/// doc").ToArgb());
+                Assert.Equal(Color.Green.ToArgb(), ArgbOf(box, "/* a\nb */"));
+                Assert.Equal(Color.Blue.ToArgb(), ArgbOf(box, "int"));
+                Assert.Equal(Color.Black.ToArgb(), ArgbOf(box, "x = 1;"));
+                Assert.Equal(Color.Green.ToArgb(), ArgbOf(box, "// note"));
+                Assert.Equal(Color.Blue.ToArgb(), ArgbOf(box, "return"));
+                Assert.Equal(Color.Red.ToArgb(), ArgbOf(box, "\"s\""));
+                Assert.Equal(Color.Green.ToArgb(), ArgbOf(box, "/* d */"));
+                Assert.Equal(Color.Gray.ToArgb(), ArgbOf(box, "/// doc"));
             }
         }
 
@@ -48,8 +48,8 @@ namespace SelnoNex.Tests
         {
             using (var box = Press(Keys.A))
             {
-                Assert.NotEqual(Color.Blue.ToArgb(), ColorOf(box, "return").ToArgb());
-                Assert.NotEqual(Color.Green.ToArgb(), ColorOf(box, "// note").ToArgb());
+                Assert.NotEqual(Color.Blue.ToArgb(), ArgbOf(box, "return"));
+                Assert.NotEqual(Color.Green.ToArgb(), ArgbOf(box, "// note"));
             }
         }
 
@@ -59,7 +59,7 @@ namespace SelnoNex.Tests
             using (var box = Press(Keys.Return))
             {
                 box.ResetColors();
-                Assert.Equal(Color.Black.ToArgb(), ColorOf(box, Code).ToArgb());
+                Assert.Equal(Color.Black.ToArgb(), ArgbOf(box, Code));
             }
         }
     }
