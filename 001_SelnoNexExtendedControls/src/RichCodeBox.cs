@@ -52,7 +52,7 @@ namespace SelnoNex.ExtendedControls
         private void HighlightStrings()
         {
             const RegexOptions rOptions = RegexOptions.Multiline;
-            Regex stringRegex = new Regex("(@)?\".+?\"", rOptions);
+            Regex stringRegex = new Regex("(@)?\".*?\"", rOptions);
             MatchCollection matches = stringRegex.Matches(Text);
 
             foreach (Match m in matches)
