@@ -51,8 +51,7 @@ namespace SelnoNex.ExtendedControls
 
         private void HighlightStrings()
         {
-            const RegexOptions rOptions = RegexOptions.Multiline;
-            Regex stringRegex = new Regex("(@)?\".*?\"", rOptions);
+            Regex stringRegex = new Regex("(@)?\".*?\"", RegexOptions.Multiline);
             MatchCollection matches = stringRegex.Matches(Text);
 
             foreach (Match m in matches)
@@ -64,12 +63,11 @@ namespace SelnoNex.ExtendedControls
 
         private void HighlightKeywords()
         {
-            var index = 0;
             int searchLimit = Text.Length;
 
             foreach (var word in _keywordList)
             {
-                index = 0;
+                var index = 0;
                 while (index < searchLimit)
                 {
                     index = Find(word, index, searchLimit, RichTextBoxFinds.WholeWord | RichTextBoxFinds.MatchCase);
@@ -99,8 +97,7 @@ namespace SelnoNex.ExtendedControls
 
         private void HighlightSummaryComments()
         {
-            const RegexOptions rOptions = RegexOptions.Multiline;
-            Regex r = new Regex(@"///.+?$", rOptions);
+            Regex r = new Regex(@"///.+?$", RegexOptions.Multiline);
             MatchCollection matches = r.Matches(Text);
             foreach (Match m in matches)
             {
