@@ -20,13 +20,13 @@ namespace SelnoNex.ExtendedControls
 
         private void SetKeywordList()
         {
-            string source = "abstract event new struct as explicit null switch base extern \r\n" +
-                "            object this bool false operator throw break finally out true byte fixed override try case\r\n" +
-                "            float params typeof catch for private uint char foreach protected ulong checked goto \r\n" +
-                "            public unchecked class if readonly unsafe const implicit ref ushort continue in return\r\n" +
-                "            using decimal int sbyte virtual default interface sealed volatile delegate internal \r\n" +
-                "            short void do is sizeof while double lock stackalloc else long static enum namespace \r\n" +
-                "            string get set value byte this int decimal";
+            string source = @"abstract event new struct as explicit null switch base extern
+            object this bool false operator throw break finally out true byte fixed override try case
+            float params typeof catch for private uint char foreach protected ulong checked goto
+            public unchecked class if readonly unsafe const implicit ref ushort continue in return
+            using decimal int sbyte virtual default interface sealed volatile delegate internal
+            short void do is sizeof while double lock stackalloc else long static enum namespace
+            string get set value byte this int decimal";
 
             _keywordList = source.Split(new[] { ' ', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
         }
